@@ -68,7 +68,7 @@ namespace JalviRel.InstallerCA
 
                 foreach(string s in Directory.GetDirectories(sPath))
                 {
-                    MakeSpecialFolders(Path.Combine(sPath, s));
+                    MakeSpecialFolders(s);
                 }
             }
             catch(Exception ex)
