@@ -24,9 +24,11 @@ namespace JalviRel.InstallerCA.Tests
             foreach (string s in new[] { "a", "b/sub/deep", "b/plain", "unlisted" })
             {
                 Directory.CreateDirectory(Path.Combine(sRoot, s));
+            }
+            foreach (string s in new[] { "a", "b/sub/deep", "unlisted" })
+            {
                 File.WriteAllText(Path.Combine(sRoot, s, "desktop.ini"), "");
             }
-            File.Delete(Path.Combine(sRoot, "b/plain/desktop.ini"));
 
             Commit("root=" + sRoot, "projects=a:missing:b");
 
